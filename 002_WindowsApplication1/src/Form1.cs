@@ -48,6 +48,12 @@ namespace WindowsApplication1
 			}
 		}
 
+		[STAThread()]
+		public static void Main()
+		{
+			Application.Run(new Form1());
+		}
+
 		public Form1()
 		{
 			Load += Form1_Load;
@@ -591,6 +597,11 @@ namespace WindowsApplication1
 			int count = Information.UBound(sArr, 1);
 			for (j = 0; j <= count; j++)
 				Controls["Button" + (j + 1).ToString()].Text = sArr[j].ToString();
+		}
+
+		private void AxHandwrite1_OnAssociate(System.Object sender, AxRalroRia.__Handwrite_OnAssociateEvent e)
+		{
+			AxHandwrite1_OnRecognizer(sender, new AxRalroRia.__Handwrite_OnRecognizerEvent(e.stringList));
 		}
 
 		private void MutilWord_CheckedChanged(object sender, System.EventArgs e)

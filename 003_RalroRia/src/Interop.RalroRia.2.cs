@@ -19,6 +19,19 @@ namespace RalroRia
         private ArrayList m_aEventSinkHelpers;
         private IConnectionPoint m_ConnectionPoint;
 
+        // Events
+        event __Handwrite_OnAssociateEventHandler __Handwrite_Event.OnAssociate
+        {
+            add { this.add_OnAssociate(value); }
+            remove { this.remove_OnAssociate(value); }
+        }
+
+        event __Handwrite_OnRecognizerEventHandler __Handwrite_Event.OnRecognizer
+        {
+            add { this.add_OnRecognizer(value); }
+            remove { this.remove_OnRecognizer(value); }
+        }
+
         // Methods
         public void add_OnAssociate(__Handwrite_OnAssociateEventHandler handler)
         {
@@ -76,6 +89,29 @@ namespace RalroRia
             // GC from running it a second time.
             typeof(object).GetMethod("Finalize", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(this, null);
             GC.SuppressFinalize(this);
+        }
+
+        ~__Handwrite_EventProvider()
+        {
+            Monitor.Enter(this);
+            try
+            {
+                if (this.m_ConnectionPoint != null)
+                {
+                    foreach (__Handwrite_SinkHelper helper in this.m_aEventSinkHelpers)
+                    {
+                        this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                    }
+                    Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                }
+            }
+            catch (Exception)
+            {
+            }
+            finally
+            {
+                Monitor.Exit(this);
+            }
         }
 
         private void Init()

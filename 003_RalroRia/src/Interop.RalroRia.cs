@@ -16,6 +16,22 @@ namespace RalroRia {
     [Guid("81593EF9-F804-40E9-B750-3027E752DBCB")]
     [ComImport()]
     public class HandwriteClass : _Handwrite, Handwrite, __Handwrite_Event {
+        [DispId(1745027088)]
+        public virtual extern uint PenColor { [MethodImpl(MethodImplOptions.InternalCall)] [DispId(1745027088)] [param: In] set; }
+        
+        [DispId(1745027087)]
+        public virtual extern short PenWidth { [MethodImpl(MethodImplOptions.InternalCall)] [DispId(1745027087)] [param: In] set; }
+        
+        [DispId(1745027086)]
+        public virtual extern bool MutilWord { [MethodImpl(MethodImplOptions.InternalCall)] [DispId(1745027086)] [param: In] set; }
+        
+        [DispId(1745027085)]
+        public virtual extern bool Associate { [MethodImpl(MethodImplOptions.InternalCall)] [DispId(1745027085)] [param: In] set; }
+        
+        public virtual extern event __Handwrite_OnRecognizerEventHandler OnRecognizer;
+        
+        public virtual extern event __Handwrite_OnAssociateEventHandler OnAssociate;
+        
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(1610809361)]
         public virtual extern void SetSN([In, MarshalAs(UnmanagedType.BStr)] string sn);
@@ -43,6 +59,18 @@ namespace RalroRia {
     ]
     [ComImport()]
     public interface _Handwrite {
+        [DispId(1745027088)]
+        uint PenColor { [MethodImpl(MethodImplOptions.InternalCall)] [DispId(1745027088)] [param: In] set; }
+        
+        [DispId(1745027087)]
+        short PenWidth { [MethodImpl(MethodImplOptions.InternalCall)] [DispId(1745027087)] [param: In] set; }
+        
+        [DispId(1745027086)]
+        bool MutilWord { [MethodImpl(MethodImplOptions.InternalCall)] [DispId(1745027086)] [param: In] set; }
+        
+        [DispId(1745027085)]
+        bool Associate { [MethodImpl(MethodImplOptions.InternalCall)] [DispId(1745027085)] [param: In] set; }
+        
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(1610809361)]
         void SetSN([In, MarshalAs(UnmanagedType.BStr)] string sn);
@@ -64,6 +92,12 @@ namespace RalroRia {
         void ClearInk();
     }
 
+    [CoClass(typeof(HandwriteClass))]
+    [Guid("049DF55E-5906-4C6A-99B1-E50433BB4015")]
+    [ComImport()]
+    public interface Handwrite : _Handwrite, __Handwrite_Event {
+    }
+    
     [ComVisible(false)]
     public delegate void __Handwrite_OnRecognizerEventHandler([In, MarshalAs(UnmanagedType.BStr)] string StringList);
     
@@ -92,6 +126,15 @@ namespace RalroRia {
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [DispId(2)]
         void OnAssociate([In, MarshalAs(UnmanagedType.BStr)] string StringList);
+    }
+    
+    [ComEventInterface(typeof(__Handwrite), typeof(__Handwrite_EventProvider))]
+    [TypeLibType(16)]
+    [ComVisible(false)]
+    public interface __Handwrite_Event {
+        event __Handwrite_OnRecognizerEventHandler OnRecognizer;
+        
+        event __Handwrite_OnAssociateEventHandler OnAssociate;
     }
     
     [TypeLibType(TypeLibTypeFlags.FHidden)]
