@@ -133,12 +133,16 @@ namespace RalroRia
                 recognizer = zinnia_recognizer_new();
                 zinnia_recognizer_open(recognizer, ModelFile);
             }
+            // Each character is centred in a square as high as the pad.
+            int side = pad.ClientSize.Height;
+            List<Point> points = character.SelectMany(s => s.Points).ToList();
+            int shift = (points.Min(p => p.X) + points.Max(p => p.X) - side) / 2;
             IntPtr ink = zinnia_character_new();
-            zinnia_character_set_width(ink, (UIntPtr)pad.ClientSize.Width);
-            zinnia_character_set_height(ink, (UIntPtr)pad.ClientSize.Height);
+            zinnia_character_set_width(ink, (UIntPtr)side);
+            zinnia_character_set_height(ink, (UIntPtr)side);
             for (int id = 0; id < character.Count; id++)
                 foreach (Point point in character[id].Points)
-                    zinnia_character_add(ink, (UIntPtr)id, point.X, point.Y);
+                    zinnia_character_add(ink, (UIntPtr)id, point.X - shift, point.Y);
             IntPtr result = zinnia_recognizer_classify(recognizer, ink, (UIntPtr)count);
             zinnia_character_destroy(ink);
             if (result == IntPtr.Zero) return new string[0];
