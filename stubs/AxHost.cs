@@ -67,10 +67,7 @@ namespace System.Windows.Forms
         {
             public ClsidAttribute(string clsid)
             {
-                Value = clsid;
             }
-
-            public string Value { get; }
         }
 
         public class State
