@@ -631,6 +631,8 @@ namespace WindowsApplication1
 
 		private void NumericUpDown1_ValueChanged(object sender, System.EventArgs e)
 		{
+			if (IsHandleCreated)
+				AxHandwrite1.PenWidth = Convert.ToInt16(NumericUpDown1.Value);
 		}
 	}
 }
