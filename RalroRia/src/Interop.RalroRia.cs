@@ -10,7 +10,7 @@ namespace RalroRia {
     /// Declares the coclass with no bodies; every extern call goes through the runtime to the COM
     /// object, so the DispIds must match the _Handwrite interface.
     /// </summary>
-    [TypeLibType(32)]
+    [TypeLibType(TypeLibTypeFlags.FControl)]
     [ClassInterface(ClassInterfaceType.None)]
     [ComSourceInterfaces("RalroRia.__Handwrite\0\0")]
     [Guid("81593EF9-F804-40E9-B750-3027E752DBCB")]
@@ -54,7 +54,7 @@ namespace RalroRia {
     }
     
     [
-        TypeLibType(4304),
+        TypeLibType(TypeLibTypeFlags.FHidden | TypeLibTypeFlags.FDual | TypeLibTypeFlags.FNonExtensible | TypeLibTypeFlags.FDispatchable),
         Guid("049DF55E-5906-4C6A-99B1-E50433BB4015")
     ]
     [ComImport()]
@@ -110,7 +110,7 @@ namespace RalroRia {
     /// </summary>
     [
         InterfaceType(ComInterfaceType.InterfaceIsIDispatch),
-        TypeLibType(4240), 
+        TypeLibType(TypeLibTypeFlags.FHidden | TypeLibTypeFlags.FNonExtensible | TypeLibTypeFlags.FDispatchable),
         Guid("FBF2A984-C0C4-41FD-80BA-D6335D63926B")
     ]
     [ComImport()]
@@ -129,7 +129,7 @@ namespace RalroRia {
     }
     
     [ComEventInterface(typeof(__Handwrite), typeof(__Handwrite_EventProvider))]
-    [TypeLibType(16)]
+    [TypeLibType(TypeLibTypeFlags.FHidden)]
     [ComVisible(false)]
     public interface __Handwrite_Event {
         event __Handwrite_OnRecognizerEventHandler OnRecognizer;
@@ -156,13 +156,13 @@ namespace RalroRia {
         public int m_dwCookie;
         
         public void OnRecognizer(string a)  {
-            if ((m_OnRecognizerDelegate != null)) {
+            if (m_OnRecognizerDelegate != null) {
                 m_OnRecognizerDelegate(a);
             }
         }
         
         public void OnAssociate(string a)  {
-            if ((m_OnAssociateDelegate != null)) {
+            if (m_OnAssociateDelegate != null) {
                 m_OnAssociateDelegate(a);
             }
         }

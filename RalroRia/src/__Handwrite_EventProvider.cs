@@ -14,12 +14,10 @@ namespace RalroRia
     /// </summary>
     internal sealed class __Handwrite_EventProvider : __Handwrite_Event, IDisposable
     {
-        // Fields
         private IConnectionPointContainer m_ConnectionPointContainer;
         private ArrayList m_aEventSinkHelpers;
         private IConnectionPoint m_ConnectionPoint;
 
-        // Events
         event __Handwrite_OnAssociateEventHandler __Handwrite_Event.OnAssociate
         {
             add { this.add_OnAssociate(value); }
@@ -32,7 +30,6 @@ namespace RalroRia
             remove { this.remove_OnRecognizer(value); }
         }
 
-        // Methods
         public void add_OnAssociate(__Handwrite_OnAssociateEventHandler handler)
         {
             // Locks on this instance, so subscribe and unsubscribe calls from different threads
@@ -47,11 +44,9 @@ namespace RalroRia
                     this.Init();
                 }
                 __Handwrite_SinkHelper helper = new __Handwrite_SinkHelper();
-                int pdwCookie = 0;
                 // The cookie returned here is stored so that remove can Unadvise exactly this
                 // helper.
-                this.m_ConnectionPoint.Advise(helper, out pdwCookie);
-                helper.m_dwCookie = pdwCookie;
+                this.m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
                 helper.m_OnAssociateDelegate = handler;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -71,9 +66,7 @@ namespace RalroRia
                     this.Init();
                 }
                 __Handwrite_SinkHelper helper = new __Handwrite_SinkHelper();
-                int pdwCookie = 0;
-                this.m_ConnectionPoint.Advise(helper, out pdwCookie);
-                helper.m_dwCookie = pdwCookie;
+                this.m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
                 helper.m_OnRecognizerDelegate = handler;
                 this.m_aEventSinkHelpers.Add(helper);
             }
@@ -116,12 +109,10 @@ namespace RalroRia
 
         private void Init()
         {
-            IConnectionPoint point = null;
-            Guid riid = new Guid(new byte[] { 0x84, 0xa9, 0xf2, 0xfb, 0xc4, 0xc0, 0xfd, 0x41, 0x80, 0xba, 0xd6, 0x33, 0x5d, 0x63, 0x92, 0x6b });
+            Guid riid = typeof(__Handwrite).GUID;
             // The helper list is created together with the connection point, so both are null or
             // both are set.
-            this.m_ConnectionPointContainer.FindConnectionPoint(ref riid, out point);
-            this.m_ConnectionPoint = (IConnectionPoint) point;
+            this.m_ConnectionPointContainer.FindConnectionPoint(ref riid, out this.m_ConnectionPoint);
             this.m_aEventSinkHelpers = new ArrayList();
         }
 
@@ -148,7 +139,7 @@ namespace RalroRia
                         __Handwrite_SinkHelper helper = (__Handwrite_SinkHelper) this.m_aEventSinkHelpers[index];
                         // Only the first matching helper is removed, so a handler added twice
                         // needs two removals.
-                        if (((helper.m_OnAssociateDelegate != null) && helper.m_OnAssociateDelegate.Equals(handler)))
+                        if ((helper.m_OnAssociateDelegate != null) && helper.m_OnAssociateDelegate.Equals(handler))
                         {
                             this.m_aEventSinkHelpers.RemoveAt(index);
                             this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
@@ -185,7 +176,7 @@ namespace RalroRia
                     while (index < count)
                     {
                         __Handwrite_SinkHelper helper = (__Handwrite_SinkHelper) this.m_aEventSinkHelpers[index];
-                        if (((helper.m_OnRecognizerDelegate != null) && helper.m_OnRecognizerDelegate.Equals(handler)))
+                        if ((helper.m_OnRecognizerDelegate != null) && helper.m_OnRecognizerDelegate.Equals(handler))
                         {
                             this.m_aEventSinkHelpers.RemoveAt(index);
                             this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
