@@ -34,9 +34,9 @@ namespace AxRalroRia
             set
             {
                 if (ocx == null) throw new AxHost.InvalidActiveXStateException("PenColor", AxHost.ActiveXInvokeKind.PropertySet);
-                // The colour is converted to an OLE colour value and then cast to the unsigned
-                // type the control's interface expects.
-                ocx.PenColor = (uint)System.Windows.Forms.AxHost.GetOleColorFromColor(value);
+                // The colour is converted to an OLE colour value, the unsigned type the control's
+                // interface expects.
+                ocx.PenColor = GetOleColorFromColor(value);
             }
         }
         [Browsable(false)]
@@ -103,7 +103,7 @@ namespace AxRalroRia
         }
         public virtual void SetSN(string sn)
         {
-            if (ocx == null) throw new AxHost.InvalidActiveXStateException("SetSN", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
+            if (ocx == null) throw new AxHost.InvalidActiveXStateException("SetSN", AxHost.ActiveXInvokeKind.MethodInvoke);
             ocx.SetSN(sn);
         }
         /// <summary>
@@ -111,22 +111,22 @@ namespace AxRalroRia
         /// </summary>
         public virtual void InitHandWrite(int nhwnd)
         {
-            if (ocx == null) throw new AxHost.InvalidActiveXStateException("InitHandWrite", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
+            if (ocx == null) throw new AxHost.InvalidActiveXStateException("InitHandWrite", AxHost.ActiveXInvokeKind.MethodInvoke);
             ocx.InitHandWrite(nhwnd);
         }
         public virtual void SetRecognizerCount(short nCount)
         {
-            if (ocx == null) throw new AxHost.InvalidActiveXStateException("SetRecognizerCount", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
+            if (ocx == null) throw new AxHost.InvalidActiveXStateException("SetRecognizerCount", AxHost.ActiveXInvokeKind.MethodInvoke);
             ocx.SetRecognizerCount(nCount);
         }
         public virtual void GetAssociate(string word)
         {
-            if (ocx == null) throw new AxHost.InvalidActiveXStateException("GetAssociate", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
+            if (ocx == null) throw new AxHost.InvalidActiveXStateException("GetAssociate", AxHost.ActiveXInvokeKind.MethodInvoke);
             ocx.GetAssociate(word);
         }
         public virtual void ClearInk()
         {
-            if (ocx == null) throw new AxHost.InvalidActiveXStateException("ClearInk", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
+            if (ocx == null) throw new AxHost.InvalidActiveXStateException("ClearInk", AxHost.ActiveXInvokeKind.MethodInvoke);
             ocx.ClearInk();
         }
         /// <summary>
