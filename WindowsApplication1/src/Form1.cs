@@ -538,15 +538,15 @@ namespace WindowsApplication1
 		private void Form1_Load(System.Object sender, System.EventArgs e)
 		{
 
-			//	'带签名发布控件
+			// 带签名发布控件
 			AxHandwrite1.InitHandWrite(PictureBox1.Handle.ToInt32());
 
-			//	'设置识别候选数为10
+			// 设置识别候选数为10
 			AxHandwrite1.SetRecognizerCount(10);
-			//	'设置为顺序识别
+			// 设置为顺序识别
 			AxHandwrite1.MutilWord = false;
 
-			//	'笔迹颜色和宽度
+			// 笔迹颜色和宽度
 			AxHandwrite1.PenColor = Color.Red;
 			AxHandwrite1.PenWidth = 200;
 
@@ -561,15 +561,14 @@ namespace WindowsApplication1
 		{
 
 			AxHandwrite1.ClearInk();
-			int i;
-			for (i = 1; i <= 10; i++)
+			for (int i = 1; i <= 10; i++)
 				Controls["Button" + i.ToString()].Text = "";
 			TextBox1.Text = "";
 		}
 
 		private void Button11_Click(System.Object sender, System.EventArgs e)
 		{
-			if (!(ColorDialog1.ShowDialog() == DialogResult.Cancel))
+			if (ColorDialog1.ShowDialog() != DialogResult.Cancel)
 			{
 				Label2.BackColor = ColorDialog1.Color;
 				AxHandwrite1.PenColor = ColorDialog1.Color;
@@ -581,7 +580,7 @@ namespace WindowsApplication1
 			TextBox1.Text = TextBox1.Text + ((Button)sender).Text;
 			AxHandwrite1.ClearInk();
 
-			//	'获取联想
+			// 获取联想
 			if (((Button)sender).Text == "")
 				return;
 			AxHandwrite1.GetAssociate(((Button)sender).Text);
@@ -589,14 +588,12 @@ namespace WindowsApplication1
 
 		private void AxHandwrite1_OnRecognizer(System.Object sender, AxRalroRia.__Handwrite_OnRecognizerEvent e)
 		{
-			int i;
-			for (i = 1; i <= 10; i++)
+			for (int i = 1; i <= 10; i++)
 				Controls["Button" + i.ToString()].Text = "";
-			object[] sArr = Strings.Split(e.stringList, "\r\n", -1, CompareMethod.Binary);
-			int j;
+			string[] sArr = Strings.Split(e.stringList, "\r\n", -1, CompareMethod.Binary);
 			int count = Information.UBound(sArr, 1);
-			for (j = 0; j <= count; j++)
-				Controls["Button" + (j + 1).ToString()].Text = sArr[j].ToString();
+			for (int j = 0; j <= count; j++)
+				Controls["Button" + (j + 1).ToString()].Text = sArr[j];
 		}
 
 		private void AxHandwrite1_OnAssociate(System.Object sender, AxRalroRia.__Handwrite_OnAssociateEvent e)
